@@ -1,4 +1,3 @@
-using JALNOREL.BOL.Dashboard;
 using JALNOREL.Common.Models.DbModels;
 using JALNOREL.Common.Models.ViewModels;
 using Newtonsoft.Json;
