@@ -165,7 +165,7 @@ namespace JALNOREL.Tests
                 Assert.Equal(new[] { "a=1", "b=2" }, kept.TemplateDatasValueList.Select(v => v.Key + "=" + v.Value));
 
                 // Saved again under its id: renamed, areas replaced, the kept binding renamed with
-                // value a replaced and c added, the dropped binding deleted and a new one added.
+                // value a replaced, b removed and c added, the dropped binding deleted and a new one added.
                 var a = kept.TemplateDatasValueList.Single(v => v.Key == "a");
                 a.Value = "3";
                 bso.InsertUpdateTemplate(new TemplatesView { TemplateId = templateId, TemplateName = "renamed" }, Areas("main"), new List<TemplateDatasView>
@@ -178,7 +178,7 @@ namespace JALNOREL.Tests
                 bindings = datas.GetTemplateData(templateId);
                 Assert.Equal(new[] { "kept2", "new" }, bindings.Select(b => b.DataName));
                 Assert.Equal(kept.DataId, bindings[0].DataId);
-                Assert.Equal(new[] { "b=2", "a=3", "c=4" }, bindings[0].TemplateDatasValueList.OrderBy(v => v.ValueId).Select(v => v.Key + "=" + v.Value));
+                Assert.Equal(new[] { "a=3", "c=4" }, bindings[0].TemplateDatasValueList.OrderBy(v => v.ValueId).Select(v => v.Key + "=" + v.Value));
                 Assert.Null(bso.GetTemplate(-1));
             }
         }

@@ -11,23 +11,18 @@ namespace JALNOREL.BOL.Template
     public class TemplateValuesBSO:BSOBase<TemplateDatasValue,JALNORELContext>
     {
         /// <summary>
-        /// Replaces values: every stored row whose ValueId matches an incoming item is deleted
-        /// first, then each item is inserted again under DataId.
+        /// Replaces values: every stored row of DataId is deleted first, so settings removed from
+        /// the list go too, then each item is inserted again under DataId.
         /// </summary>
         public void InsertUpdateTemplateDatas(int DataId, List<TemplateDatasValueView> tempdatasValue)
         {
             using (TemplateValuesBSO templatedetailsBso = new TemplateValuesBSO())
             {
-                // Items with no matching stored row delete nothing and are still inserted below.
-                foreach (var value in tempdatasValue)
+                foreach (var valueToDelete in this.Context.TemplateDatasValue
+                                       .Where(willdeletevalue => willdeletevalue.DataId == DataId)
+                                       .ToList())
                 {
-                    var valueToDelete = this.Context.TemplateDatasValue
-                                           .Where(willdeletevalue => willdeletevalue.ValueId == value.ValueId)
-                                           .FirstOrDefault();
-                    if (valueToDelete != null)
-                    {
-                        templatedetailsBso.Delete(valueToDelete);
-                    }
+                    templatedetailsBso.Delete(valueToDelete);
                 }
 
                 foreach (TemplateDatasValueView temptedValue in tempdatasValue)
