@@ -19,7 +19,7 @@ namespace JALNOREL.BOL
         {
             // Column aliases must match UserRoleViewModel property names, since SqlQuery maps rows
             // by name.
-            List<UserRoleViewModel> retVal = Context.Database.SqlQuery<UserRoleViewModel>(@"
+            return Context.Database.SqlQuery<UserRoleViewModel>(@"
                   SELECT 
                         Role.Slug AS RoleSlug, 
                         Role.ContentId AS RoleId, UserRole.ContentId as Id, UserRole.CreateDate, [User].ContentId as UserId
@@ -29,8 +29,6 @@ namespace JALNOREL.BOL
                     WHERE 
                         [UserRole].UserId = {0}
             ", id).ToList();
-
-            return retVal;
         }
     }
 }

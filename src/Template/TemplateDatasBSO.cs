@@ -114,11 +114,9 @@ namespace JALNOREL.BOL.Template
 
                     }
                     // Read after Insert so the settings below attach to the binding's key.
-                    int templatedataid = templatedata.DataId;
-
                     using (TemplateValuesBSO TempValueBSO = new TemplateValuesBSO())
                     {
-                        TempValueBSO.InsertUpdateTemplateDatas(templatedataid, tempData.TemplateDatasValueList);
+                        TempValueBSO.InsertUpdateTemplateDatas(templatedata.DataId, tempData.TemplateDatasValueList);
                     }
                 }
             }

@@ -13,20 +13,17 @@ namespace JALNOREL.BOL.Template
     public class TemplatesBSO : BSOBase<Templates, JALNORELContext>
     {
         /// <summary>
-        /// Returns null when no template has the given id, since the new view built first is
-        /// replaced by FirstOrDefault.
+        /// Returns null when no template has the given id.
         /// </summary>
         public TemplatesView GetTemplate(int TemplateId)
         {
-            TemplatesView temp = new TemplatesView();
-            temp = this.Context.Templates.Where(t => t.TemplateID == TemplateId)
+            return this.Context.Templates.Where(t => t.TemplateID == TemplateId)
                 .Select(t => new TemplatesView
                 {
                     TemplateId = t.TemplateID,
                     TemplateName = t.TemplateName,
 
                 }).FirstOrDefault();
-            return temp;
         }
 
         /// <summary>
