@@ -16,16 +16,16 @@ namespace JALNOREL.BOL.Template
         /// </summary>
         public void InsertUpdateTemplateDatas(int DataId, List<TemplateDatasValueView> tempdatasValue)
         {
-            using (TemplateValuesBSO templatedetailsBso = new TemplateValuesBSO())
+            using (TemplateValuesBSO templateValuesBso = new TemplateValuesBSO())
             {
                 foreach (var valueToDelete in this.Context.TemplateDatasValue
                                        .Where(willdeletevalue => willdeletevalue.DataId == DataId)
                                        .ToList())
                 {
-                    templatedetailsBso.Delete(valueToDelete);
+                    templateValuesBso.Delete(valueToDelete);
                 }
 
-                foreach (TemplateDatasValueView temptedValue in tempdatasValue)
+                foreach (TemplateDatasValueView tempValue in tempdatasValue)
                 {
 
                     // A new row is built for each item, so its stored ValueId comes from the
@@ -33,10 +33,10 @@ namespace JALNOREL.BOL.Template
                     var templatedatavalue = new TemplateDatasValue
                     {
                         DataId = DataId,
-                        Key = temptedValue.Key,
-                        Value = temptedValue.Value
+                        Key = tempValue.Key,
+                        Value = tempValue.Value
                     };
-                    templatedetailsBso.Insert(templatedatavalue);
+                    templateValuesBso.Insert(templatedatavalue);
 
                 }
 
