@@ -25,7 +25,7 @@ namespace JALNOREL.BOL
             // ordered but children are not placed under their parent. A parent cycle would recurse
             // until SQL Server's recursion limit fails the query.
             var query = Context.Database.SqlQuery<ModuleViewModel>
-            (String.Format(@"
+            (@"
                  WITH  temporary 
                 (
 		             Level
@@ -62,7 +62,7 @@ namespace JALNOREL.BOL
 							    JOIN temporary as t1
 					    ON t.ParentModuleId = t1.Id
 		        )
-                SELECT * FROM temporary ORDER BY Level,[Order]"));
+                SELECT * FROM temporary ORDER BY Level,[Order]");
             // The raw query runs here; result columns map to ModuleViewModel by name.
             return query.ToList();
         }
